@@ -30,7 +30,7 @@ public class CarSelection : MonoBehaviour
 		int currentCoins = PlayerPrefs.GetInt ("totalCoins");
 		// The unlock key "isCar" + index + "Unlocked" must match the one read in updateCarOptions
 		// and GUIManager.openLevelSelect.
-		if (cars[currentCar].price < currentCoins) 
+		if (cars[currentCar].price <= currentCoins) 
 		{
             PlayerPrefs.SetInt("totalCoins", PlayerPrefs.GetInt("totalCoins") - cars[currentCar].price);
             PlayerPrefs.SetInt("isCar" + currentCar + "Unlocked", 1);
