@@ -43,6 +43,7 @@ public class AdCaller : MonoBehaviour {
         if (PlayerPrefs.GetInt("Pause") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
+                ShowInt();
             }
             // Cleared even with no ad loaded, so the request is dropped rather than retried.
             PlayerPrefs.SetInt("Pause", 0);
@@ -50,14 +51,21 @@ public class AdCaller : MonoBehaviour {
         if (PlayerPrefs.GetInt("GameOverAd") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
+                ShowInt();
             }
             PlayerPrefs.SetInt("GameOverAd", 0);
         }
         if (PlayerPrefs.GetInt("ShowAd") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
+                ShowInt();
             }
             PlayerPrefs.SetInt("ShowAd", 0);
         }
+    }
+
+    void OnDestroy() {
+        bannerView.Destroy();
+        interstitial.Destroy();
     }
 }

@@ -26,6 +26,7 @@ public class GameAds : MonoBehaviour {
         if (PlayerPrefs.GetInt("Pause") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
+                ShowInt();
             }
             // Cleared even when no ad is loaded, so the request is not retried later.
             PlayerPrefs.SetInt("Pause", 0);
@@ -33,14 +34,20 @@ public class GameAds : MonoBehaviour {
         if (PlayerPrefs.GetInt("GameOverAd") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
+                ShowInt();
             }
             PlayerPrefs.SetInt("GameOverAd", 0);
         }
         if (PlayerPrefs.GetInt("ShowAd") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
+                ShowInt();
             }
             PlayerPrefs.SetInt("ShowAd", 0);
         }
+    }
+
+    void OnDestroy() {
+        interstitial.Destroy();
     }
 }

@@ -23,6 +23,7 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request) { loaded = true; }
 		public void Show() { showing = loaded; }
 		public void Hide() { showing = false; }
+		public void Destroy() { showing = loaded = false; }
 	}
 
 	public class InterstitialAd
@@ -33,6 +34,7 @@ namespace GoogleMobileAds.Api
 		public InterstitialAd(string adUnitId) { }
 		public void LoadAd(AdRequest request) { loaded = true; }
 		public bool IsLoaded() { return loaded; }
+		public void Destroy() { loaded = false; }
 
 		// A loaded ad shows once, then is no longer loaded.
 		public void Show()

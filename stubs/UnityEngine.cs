@@ -22,7 +22,13 @@ namespace UnityEngine
 			o.destroyed = true;
 			GameObject go = o as GameObject;
 			if (go == null) return;
-			foreach (Component c in go.components) c.destroyed = true;
+			foreach (Component c in go.components)
+			{
+				c.destroyed = true;
+				// As in Unity, a script that woke is told.
+				MonoBehaviour b = c as MonoBehaviour;
+				if (b != null && b.awoken) b.Call("OnDestroy");
+			}
 			foreach (Transform child in go.transform.children) Destroy(child.gameObject);
 		}
 

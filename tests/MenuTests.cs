@@ -121,7 +121,7 @@ public class MenuTests {
 				Assert.Equal(shown + 1, InterstitialAd.shown);
 				PlayerPrefs.SetInt(flag, 1);
 				PlayerLoop.RunFrame();
-				Assert.Equal(shown + 1, InterstitialAd.shown);
+				Assert.Equal(shown + 2, InterstitialAd.shown);
 				Assert.Equal(0, PlayerPrefs.GetInt(flag));
 			}
 	}
