@@ -46,16 +46,10 @@ public class GUIManager : MonoBehaviour {
         }
         if (Input.GetKeyUp(KeyCode.Escape))
 		{
-            // Escape switches panels directly and leaves navPanel unchanged.
-            if (panels[1].activeInHierarchy)
+            // Escape goes back through navPanel, as the Back buttons do.
+            if (panels[1].activeInHierarchy || panels[2].activeInHierarchy || panels[3].activeInHierarchy)
             {
-                panels[1].SetActive(false);
-                panels[0].SetActive(true);
-            }
-            else if(panels[2].activeInHierarchy)
-            {
-                panels[2].SetActive(false);
-                panels[1].SetActive(true);
+                btnBack();
             }
             else
             {

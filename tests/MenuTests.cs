@@ -33,6 +33,10 @@ public class MenuTests {
 		Game.Click("Details");
 		Assert.Equal("LevelDetails", Showing());
 		Game.Click("Back");
+		Game.Click("Details");
+		PlayerLoop.Run(1);
+		Game.Key(KeyCode.Escape);
+		Assert.Equal("LevelSelect", Showing());
 
 		Game.Key(KeyCode.Escape);
 		Assert.Equal("CarSelect", Showing());
