@@ -90,6 +90,8 @@ public static class Scenes {
 		car.tag = "Player";
 		car.AddComponent<Rigidbody>();
 		MRCars_Control control = car.AddComponent<MRCars_Control>();
+		car.AddComponent<InitializerScript>();
+		car.AddComponent<EnginePhysics>();
 		string[] wheels = { "FrontLeft", "FrontRight", "RearLeft", "RearRight" };
 		for (int i = 0; i < 4; i++) {
 			control.wheels[i] = Make(wheels[i], car).AddComponent<WheelCollider>();

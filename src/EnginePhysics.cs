@@ -6,7 +6,7 @@ public class EnginePhysics : MonoBehaviour {
 
 	MRCars_Control control;
 
-	public EnginePhysics()
+	void Awake()
 	{
 		control = GameObject.FindGameObjectWithTag("Player").GetComponent<MRCars_Control>();
 	}

@@ -4,7 +4,7 @@ public class InitializerScript : MonoBehaviour {
 
 	MRCars_Control control;
 
-	public InitializerScript()
+	void Awake()
 	{
 		control = GameObject.FindGameObjectWithTag("Player").GetComponent<MRCars_Control>();
 	}

@@ -38,8 +38,8 @@ public class MRCars_Control : MonoBehaviour {
 	EnginePhysics engine;
 
 	void Start () {
-		new InitializerScript().InitializeCarPhysics();
-		engine = new EnginePhysics();
+		GetComponent<InitializerScript>().InitializeCarPhysics();
+		engine = GetComponent<EnginePhysics>();
 	}
 
 	void FixedUpdate () {

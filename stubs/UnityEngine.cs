@@ -57,9 +57,15 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class { return components.OfType<T>().FirstOrDefault(); }
 
+		// Set while a script's constructor runs, where Unity allows no engine call.
+		static bool constructing;
+
 		public T AddComponent<T>() where T : Component, new()
 		{
-			T c = new T();
+			T c;
+			constructing = true;
+			try { c = new T(); }
+			finally { constructing = false; }
 			c.gameObject = this;
 			components.Add(c);
 			return c;
@@ -72,7 +78,11 @@ namespace UnityEngine
 		}
 
 		public static GameObject Find(string name) { return all.FirstOrDefault(g => g && g.activeInHierarchy && g.name == name); }
-		public static GameObject FindGameObjectWithTag(string tag) { return all.FirstOrDefault(g => g && g.activeInHierarchy && g.tag == tag); }
+		public static GameObject FindGameObjectWithTag(string tag)
+		{
+			if (constructing) throw new InvalidOperationException("FindGameObjectWithTag is not allowed to be called from a MonoBehaviour constructor");
+			return all.FirstOrDefault(g => g && g.activeInHierarchy && g.tag == tag);
+		}
 	}
 
 	public class Component : Object

@@ -64,7 +64,7 @@ public class RaceTests {
 		control.raceTexture.gameObject.SetActive(true);
 		control.COM.localPosition = new Vector3(1, 1, 1);
 		control.transform.localScale = new Vector3(1, 2, 3);
-		new InitializerScript().InitializeCarPhysics();
+		Game.Car<InitializerScript>().InitializeCarPhysics();
 		Assert.Equal(new Vector3(1, 2, 3), body.centerOfMass);
 		Assert.True(control.raceTexture.gameObject.activeSelf);
 	}
