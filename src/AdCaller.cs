@@ -18,12 +18,12 @@ public class AdCaller : MonoBehaviour {
         // Load the banner with the request.
         bannerView.LoadAd(request);
         bannerView.Show();
-        ShowInt();
+        RequestInterstitial();
         // Resets HideAd so the banner starts visible whatever an earlier session saved.
         PlayerPrefs.SetInt("HideAd", 0);
     }
 
-    void ShowInt() {
+    void RequestInterstitial() {
         interstitial = new InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
@@ -43,7 +43,7 @@ public class AdCaller : MonoBehaviour {
         if (PlayerPrefs.GetInt("Pause") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
-                ShowInt();
+                RequestInterstitial();
             }
             // Cleared even with no ad loaded, so the request is dropped rather than retried.
             PlayerPrefs.SetInt("Pause", 0);
@@ -51,14 +51,14 @@ public class AdCaller : MonoBehaviour {
         if (PlayerPrefs.GetInt("GameOverAd") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
-                ShowInt();
+                RequestInterstitial();
             }
             PlayerPrefs.SetInt("GameOverAd", 0);
         }
         if (PlayerPrefs.GetInt("ShowAd") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
-                ShowInt();
+                RequestInterstitial();
             }
             PlayerPrefs.SetInt("ShowAd", 0);
         }

@@ -10,10 +10,10 @@ public class GameAds : MonoBehaviour {
     private InterstitialAd interstitial;
 
     void Start() {
-        ShowInt();
+        RequestInterstitial();
     }
 
-    void ShowInt() {
+    void RequestInterstitial() {
         interstitial = new InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
@@ -26,7 +26,7 @@ public class GameAds : MonoBehaviour {
         if (PlayerPrefs.GetInt("Pause") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
-                ShowInt();
+                RequestInterstitial();
             }
             // Cleared even when no ad is loaded, so the request is not retried later.
             PlayerPrefs.SetInt("Pause", 0);
@@ -34,14 +34,14 @@ public class GameAds : MonoBehaviour {
         if (PlayerPrefs.GetInt("GameOverAd") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
-                ShowInt();
+                RequestInterstitial();
             }
             PlayerPrefs.SetInt("GameOverAd", 0);
         }
         if (PlayerPrefs.GetInt("ShowAd") == 1) {
             if (interstitial.IsLoaded()) {
                 interstitial.Show();
-                ShowInt();
+                RequestInterstitial();
             }
             PlayerPrefs.SetInt("ShowAd", 0);
         }
