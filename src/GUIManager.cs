@@ -46,8 +46,8 @@ public class GUIManager : MonoBehaviour {
         }
         if (Input.GetKeyUp(KeyCode.Escape))
 		{
-            // Escape goes back through navPanel, as the Back buttons do.
-            if (panels[1].activeInHierarchy || panels[2].activeInHierarchy || panels[3].activeInHierarchy)
+            // Escape goes back through navPanel, as the Back buttons do, while a panel is above the main menu.
+            if (navPanel.Count > 1)
             {
                 btnBack();
             }
